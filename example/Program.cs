@@ -1,5 +1,4 @@
-// Plays Unity's part: builds the scene of shared/DESIGN.md, sets what the inspector would hold,
-// steps the frames and hands in the commands typed on standard input.
+// Plays Unity's part: builds the scene of shared/DESIGN.md, steps the frames and hands in the commands typed.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -7,6 +6,7 @@ using System.Linq;
 using OBTAVEL_Prototype;
 using PromoPlugin;
 using UnityEngine;
+using static UnityEngine.Object;
 
 public class Scene
 {
@@ -14,13 +14,11 @@ public class Scene
 
 	public C_Menu mc_menu;
 
-	private PNButton mc_news, mc_action;
+	private PNButton mc_pnButton;
 
 	private OpenPublishserAccount mc_moreGames;
 
-	/// <summary>
-	/// Loads the scene and runs its first frame.
-	/// </summary>
+	// Loads the scene and runs its first frame.
 	public Scene(bool _analytics)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -68,9 +66,9 @@ public class Scene
 			_fishs.ml_fishs.Add(_fish);
 		}
 
-		f_Object<C_Game>("Game").mc_menu = mc_menu;
-		mc_news = f_Object<PNButton>("News");
-		mc_action = f_Object<PNButton>("Action");
+		mc_menu.mc_game = f_Object<C_Game>("Game");
+		mc_menu.mc_game.mc_menu = mc_menu;
+		mc_pnButton = f_Object<PNButton>("News and Action");
 		mc_moreGames = f_Object<OpenPublishserAccount>("More games");
 		f_Object<PromoModule>("Promo").publisher = "ExamplePublisher";
 		if(_analytics)
@@ -101,9 +99,7 @@ public class Scene
 
 	private static List<Sprite> f_Sprites(string _name, int _count) => Enumerable.Range(0, _count).Select(i => f_Sprite(_name + i)).ToList();
 
-	/// <summary>
-	/// Runs one command of shared/DESIGN.md.
-	/// </summary>
+	// Runs one command of shared/DESIGN.md.
 	public void f_Run(string _line)
 	{
 		string[] _words = _line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -111,7 +107,9 @@ public class Scene
 		{
 			case "down":
 			case "up":
-				Input.Press(_words[0] == "down", new Vector3(float.Parse(_words[1]), float.Parse(_words[2]), 0));
+				Input.mousePosition = new Vector3(float.Parse(_words[1]), float.Parse(_words[2]), 0);
+				Input.s_down |= _words[0] == "down";
+				Input.s_up |= _words[0] == "up";
 				break;
 			case "wait":
 				for(int i = (int)Math.Round(float.Parse(_words[1]) / m_FRAME); i > 0; i--)
@@ -119,22 +117,22 @@ public class Scene
 					PlayerLoop.Step(m_FRAME);
 				}
 				Console.WriteLine("status " + mc_menu.me_gameStatus);
-				foreach(C_Fish _fish in UnityEngine.Object.FindObjectsOfType<C_Fish>())
+				foreach(C_Fish _fish in FindObjectsOfType<C_Fish>())
 				{
 					Transform _t = _fish.transform;
 					Console.WriteLine($"{_fish.name} {_fish.me_fishStatus} {_t.position.x:0.00} {_t.position.y:0.00} {_t.localScale.x:0.00} {_fish.m_spRen.sprite.name}");
 				}
-				Console.WriteLine("bubbles " + UnityEngine.Object.FindObjectsOfType<C_Bulka>().Length);
+				Console.WriteLine("bubbles " + FindObjectsOfType<C_Bulka>().Length);
 				mc_menu.mc_algae.ml_algaes.ForEach(_algae => Console.WriteLine(_algae.m_spRen.name + " " + _algae.m_spRen.sprite.name));
 				break;
 			case "push":
 				ObtavelPushService.Instance.Receive(_words[1], string.Join(" ", _words.Skip(2)));
 				break;
 			case "news":
-				mc_news.NewsBtn();
+				mc_pnButton.NewsBtn();
 				break;
 			case "action":
-				mc_action.ActionBtn();
+				mc_pnButton.ActionBtn();
 				break;
 			case "more":
 				mc_moreGames.Action();

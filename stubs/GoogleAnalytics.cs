@@ -1,5 +1,4 @@
-// Stand-in for the analytics plug-in: Instance is null until a GoogleAnalytics component wakes in the scene;
-// LogEvent prints the event.
+// Stand-in for the analytics plug-in: Instance is set when its component wakes; LogEvent prints the event.
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
-// Stand-in for the push-notification SDK that PNButton calls, and for its scene loader. The SDK's object is
-// made on first use and goes with the scene; Receive is how the example hands in a push, which waits until the next.
+// Stand-in for the push-notification SDK and its scene loader; the example hands in a push with Receive.
 using System;
 using UnityEngine;
 
@@ -31,7 +30,6 @@ public class ObtavelPushService : MonoBehaviour
 		m_news = _news;
 	}
 
-	// True only while a push with news waits; shows the news when asked.
 	public bool PSShowNews(bool _show)
 	{
 		if(_show && m_news != null)

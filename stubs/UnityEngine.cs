@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine: only what src/ and example/ call, and the frame step (PlayerLoop)
-// that example/ runs. Audio, URLs and the log print to the console.
+// A plain stand-in for the Unity engine: what src/ and example/ call, and the frame step that example/ runs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,7 +23,7 @@ public struct Vector3
 {
 	public float x, y, z;
 	public Vector3(float _x, float _y, float _z) { x = _x; y = _y; z = _z; }
-	public static Vector3 zero => new Vector3(0, 0, 0);
+	public static Vector3 zero => default;
 	public static Vector3 one => new Vector3(1, 1, 1);
 	public static Vector3 up => new Vector3(0, 1, 0);
 	public static Vector3 right => new Vector3(1, 0, 0);
@@ -46,7 +45,7 @@ public struct Quaternion
 {
 	public float x, y, z, w;
 	private static Quaternion f_Of(N.Quaternion _q) => new Quaternion { x = _q.X, y = _q.Y, z = _q.Z, w = _q.W };
-	public static Quaternion identity => f_Of(N.Quaternion.Identity);
+	public static Quaternion identity => new Quaternion { w = 1 };
 	public static Quaternion Euler(float _x, float _y, float _z) => f_Of(N.Quaternion.CreateFromYawPitchRoll(_y * Mathf.Deg2Rad, _x * Mathf.Deg2Rad, _z * Mathf.Deg2Rad));
 
 	public static Vector3 operator *(Quaternion _q, Vector3 _v)
@@ -72,7 +71,6 @@ public static class Random
 {
 	private static readonly System.Random s_random = new System.Random();
 	public static float Range(float _min, float _max) => _min + (float)s_random.NextDouble() * (_max - _min);
-	// The upper bound is left out.
 	public static int Range(int _min, int _max) => s_random.Next(_min, _max);
 }
 
@@ -80,34 +78,20 @@ public static class Time { public static float deltaTime; }
 
 public static class Debug { public static void Log(object _message) => Console.WriteLine(_message); }
 
-public static class Screen { public static int width = 800, height = 480; }
-
 public enum RuntimePlatform { LinuxPlayer }
 
 public static class Application
 {
-	public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+	public static RuntimePlatform platform;
 	public static void OpenURL(string _url) => Console.WriteLine("open " + _url);
 }
 
-// Kept in a file in the working directory, a key=value a line.
+// Each key is kept in a file of its own in the working directory.
 public static class PlayerPrefs
 {
-	private const string m_FILE = "PlayerPrefs.txt";
-
-	private static Dictionary<string, int> f_Load() => File.Exists(m_FILE)
-		? File.ReadAllLines(m_FILE).Select(_line => _line.Split('=')).ToDictionary(_pair => _pair[0], _pair => int.Parse(_pair[1]))
-		: new Dictionary<string, int>();
-
-	public static bool HasKey(string _key) => f_Load().ContainsKey(_key);
-	public static int GetInt(string _key) => f_Load().GetValueOrDefault(_key);
-
-	public static void SetInt(string _key, int _value)
-	{
-		Dictionary<string, int> _all = f_Load();
-		_all[_key] = _value;
-		File.WriteAllLines(m_FILE, _all.Select(_pair => _pair.Key + "=" + _pair.Value));
-	}
+	public static bool HasKey(string _key) => File.Exists("PlayerPrefs." + _key);
+	public static int GetInt(string _key) => HasKey(_key) ? int.Parse(File.ReadAllText("PlayerPrefs." + _key)) : 0;
+	public static void SetInt(string _key, int _value) => File.WriteAllText("PlayerPrefs." + _key, _value.ToString());
 }
 
 #pragma warning disable CS0660, CS0661
@@ -120,32 +104,23 @@ public class Object
 	public static bool operator ==(Object _a, Object _b) => f_Alive(_a) || f_Alive(_b) ? ReferenceEquals(_a, _b) : true;
 	public static bool operator !=(Object _a, Object _b) => !(_a == _b);
 
-	// The copy is active (an inactive original stands for a prefab); its fields that point into the original point into the copy.
+	// An inactive original stands for a prefab: the copy is active. Its fields that point into the original point into the copy.
 	public static GameObject Instantiate(GameObject _original, Vector3 _position, Quaternion _rotation)
 	{
 		GameObject _copy = new GameObject(_original.name + "(Clone)");
-		Dictionary<object, object> _map = new Dictionary<object, object> { { _original, _copy }, { _original.transform, _copy.transform } };
-		foreach(Component _component in _original.m_components.Skip(1))
-		{
-			Component _clone = _component.f_Clone();
-			_clone.gameObject = _copy;
-			_copy.m_components.Add(_clone);
-			_map[_component] = _clone;
-		}
+		List<Component> _from = _original.m_components;
+		_copy.m_components.AddRange(_from.Skip(1).Select(_c => _c.f_Clone()));
 		foreach(Component _clone in _copy.m_components.Skip(1))
 		{
-			foreach(FieldInfo _field in _clone.GetType().GetFields(PlayerLoop.m_ALL))
+			_clone.gameObject = _copy;
+			foreach(FieldInfo _field in _clone.GetType().GetFields(PlayerLoop.m_ALL).Where(_f => _from.Contains(_f.GetValue(_clone) as Component)))
 			{
-				if(_map.TryGetValue(_field.GetValue(_clone) ?? _map, out object _mapped))
-				{
-					_field.SetValue(_clone, _mapped);
-				}
+				_field.SetValue(_clone, _copy.m_components[_from.IndexOf((Component)_field.GetValue(_clone))]);
 			}
 			PlayerLoop.f_Call(_clone, "Awake");
 		}
 		_copy.transform.position = _position;
 		_copy.transform.rotation = _rotation;
-		_copy.transform.localScale = _original.transform.localScale;
 		return _copy;
 	}
 
@@ -160,7 +135,7 @@ public class AudioClip : Object { }
 
 public class GameObject : Object
 {
-	internal List<Component> m_components = new List<Component>();
+	internal List<Component> m_components = new();
 	internal float m_destroyAt = float.MaxValue;
 	public bool activeSelf { get; private set; } = true;
 	public Transform transform => (Transform)m_components[0];
@@ -174,7 +149,6 @@ public class GameObject : Object
 		PlayerLoop.s_objects.Add(this);
 	}
 
-	// Adds the component and wakes it.
 	public T AddComponent<T>() where T : Component, new()
 	{
 		T _component = new T { gameObject = this };
@@ -201,7 +175,7 @@ public class Transform : Component
 	public Quaternion rotation = Quaternion.identity;
 	public Vector3 localScale = Vector3.one;
 
-	// Moves in local space: the offset turns with the rotation.
+	// In local space: the offset turns with the rotation.
 	public void Translate(Vector3 _offset) => position = position + rotation * _offset;
 
 	// Turns the forward axis (+z) toward the point: yaw about y, then pitch about x.
@@ -214,7 +188,7 @@ public class Transform : Component
 
 public class MonoBehaviour : Component
 {
-	// Runs the named method to its first yield; the frame step resumes it.
+	// Runs to the first yield; the frame step resumes it.
 	public void StartCoroutine(string _method) => PlayerLoop.f_Resume(this, (IEnumerator)PlayerLoop.f_Call(this, _method));
 }
 
@@ -234,6 +208,9 @@ public class BoxCollider : Component
 {
 	public bool enabled = true;
 	public Vector3 size = Vector3.one;
+
+	internal bool f_Holds(Vector3 _point) => Mathf.Abs(_point.x - transform.position.x) * 2f <= size.x * Mathf.Abs(transform.localScale.x)
+		&& Mathf.Abs(_point.y - transform.position.y) * 2f <= size.y * Mathf.Abs(transform.localScale.y);
 }
 
 public class AudioSource : Component
@@ -248,65 +225,47 @@ public struct Ray { public Vector3 origin; }
 
 public struct RaycastHit { public BoxCollider collider; }
 
-// An orthographic camera looking along +z; waking makes it the main one.
+// Orthographic, looking along +z.
 public class Camera : Component
 {
 	public static Camera main;
 	public float orthographicSize;
+	public int pixelWidth = 800, pixelHeight = 480;
 	private void Awake() => main = this;
 	public Ray ScreenPointToRay(Vector3 _pixel) => new Ray { origin = ScreenToWorldPoint(_pixel) };
 
 	public Vector3 ScreenToWorldPoint(Vector3 _pixel) => transform.position + new Vector3(
-		(_pixel.x * 2f / Screen.width - 1f) * orthographicSize * Screen.width / Screen.height,
-		(_pixel.y * 2f / Screen.height - 1f) * orthographicSize, _pixel.z);
+		(_pixel.x * 2f / pixelWidth - 1f) * orthographicSize * pixelWidth / pixelHeight,
+		(_pixel.y * 2f / pixelHeight - 1f) * orthographicSize, _pixel.z);
 }
 
 public static class Physics
 {
-	// The nearest active, enabled box whose outline, scaled with its object, holds the ray's point.
 	public static bool Raycast(Ray _ray, out RaycastHit _hit)
 	{
-		_hit = new RaycastHit();
-		foreach(BoxCollider _box in Object.FindObjectsOfType<BoxCollider>())
-		{
-			Transform _t = _box.transform;
-			if(_box.enabled
-				&& Mathf.Abs(_ray.origin.x - _t.position.x) * 2f <= _box.size.x * Mathf.Abs(_t.localScale.x)
-				&& Mathf.Abs(_ray.origin.y - _t.position.y) * 2f <= _box.size.y * Mathf.Abs(_t.localScale.y)
-				&& (_hit.collider == null || _t.position.z < _hit.collider.transform.position.z))
-			{
-				_hit.collider = _box;
-			}
-		}
+		_hit = new RaycastHit { collider = Object.FindObjectsOfType<BoxCollider>().Where(_box => _box.enabled && _box.f_Holds(_ray.origin)).OrderBy(_box => _box.transform.position.z).FirstOrDefault() };
 		return _hit.collider != null;
 	}
 }
 
-// Mouse button 0 goes down or up for one frame; the example hands a press in with Press.
+// Mouse button 0 goes down or up for one frame; the example sets it.
 public static class Input
 {
 	public static Vector3 mousePosition;
 	internal static bool s_down, s_up;
 	public static bool GetMouseButtonDown(int _button) => _button == 0 && s_down;
 	public static bool GetMouseButtonUp(int _button) => _button == 0 && s_up;
-
-	public static void Press(bool _down, Vector3 _pixel)
-	{
-		mousePosition = _pixel;
-		s_down |= _down;
-		s_up |= !_down;
-	}
 }
 
-// The frame step: Start before an object's first frame, FixedUpdate, Update and coroutines, then the delayed destroys.
+// Each frame: Start where it is due, FixedUpdate, Update, coroutines, then the delayed destroys.
 public static class PlayerLoop
 {
-	internal static List<GameObject> s_objects = new List<GameObject>();
-	internal static HashSet<Component> s_started = new HashSet<Component>();
-	internal static List<(MonoBehaviour, IEnumerator, float)> s_routines = new List<(MonoBehaviour, IEnumerator, float)>();
+	internal static List<GameObject> s_objects = new();
+	internal static HashSet<Component> s_started = new();
+	internal static List<(MonoBehaviour, IEnumerator, float)> s_routines = new();
 	internal static float s_time;
 
-	// Unloads the scene: every object is destroyed.
+	// Unloads the scene.
 	public static void Clear()
 	{
 		s_objects.ForEach(_o => _o.m_destroyed = true);
