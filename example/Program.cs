@@ -68,6 +68,7 @@ public class Scene
 
 		mc_menu.mc_game = f_Object<C_Game>("Game");
 		mc_menu.mc_game.mc_menu = mc_menu;
+		mc_menu.mc_game.mc_fishs = _fishs;
 		mc_pnButton = f_Object<PNButton>("News and Action");
 		mc_moreGames = f_Object<OpenPublishserAccount>("More games");
 		f_Object<PromoModule>("Promo").publisher = "ExamplePublisher";

@@ -44,10 +44,12 @@ public class C_Fish : MonoBehaviour
 		}
 		else if(me_fishStatus == C_Enums.FishStatus.press1)
 		{
-			// Grows toward m_scalePress at 0.55 per second. Converting to Vector2 ignores z.
-			if(Vector2.Distance(m_trans.localScale, new Vector2(m_scalePress, m_scalePress)) < m_scalePress)
+			// Grows toward m_scalePress at 0.55 per second, a fish that swims right staying mirrored.
+			// Converting to Vector2 ignores z.
+			Vector3 _scalePress = new Vector3(Mathf.Sign(m_trans.localScale.x) * m_scalePress, m_scalePress, m_scalePress);
+			if(Vector2.Distance(m_trans.localScale, _scalePress) < m_scalePress)
 			{
-				m_trans.localScale = Vector3.MoveTowards(m_trans.localScale, new Vector3(m_scalePress, m_scalePress, m_scalePress), Time.deltaTime * .55f);
+				m_trans.localScale = Vector3.MoveTowards(m_trans.localScale, _scalePress, Time.deltaTime * .55f);
 			}
 			else
 			{

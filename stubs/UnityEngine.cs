@@ -65,6 +65,7 @@ public static class Mathf
 {
 	public const float Deg2Rad = MathF.PI / 180f;
 	public static float Abs(float _f) => MathF.Abs(_f);
+	public static float Sign(float _f) => _f < 0 ? -1 : 1;
 }
 
 public static class Random

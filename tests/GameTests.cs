@@ -29,6 +29,21 @@ public class GameTests
 		return _scene;
 	}
 
+	/// <summary>
+	/// Taps Play and a fish well inside the screen; returns the fish that the game holds.
+	/// </summary>
+	private static C_Fish f_TapFish(Scene _scene)
+	{
+		Transform _t;
+		_scene.f_Run("down 400 240");
+		while((_t = FindObjectsOfType<C_Fish>().Select(_f => _f.transform).FirstOrDefault(_f => Math.Abs(_f.position.x) < 1.5f)) == null)
+		{
+			_scene.f_Run("wait 0.1");
+		}
+		f_Run(_scene, $"down {400 + 200 * _t.position.x} {240 + 200 * _t.position.y}", "wait 0.02");
+		return _scene.mc_menu.mc_game.mc_fishTab;
+	}
+
 	[Fact]
 	public void Start_ReadsTheSavedSoundSetting_AndTheFishPoolWaits()
 	{
@@ -89,5 +104,53 @@ public class GameTests
 		Assert.Equal(_x - Math.Sign(_x), _fish.position.x, 0.01f);
 		_scene.f_Run("wait 4");
 		Assert.InRange(Math.Abs(_fish.position.x), 2f, 2.42f);
+	}
+
+	[Fact]
+	public void TappedFish_ShowsItsTabSprite_AndSwellsInPlace()
+	{
+		Scene _scene = new Scene(true);
+		C_Fish _fish = f_TapFish(_scene);
+		Transform _t = _fish.transform;
+		Assert.Contains("played fishTab", f_Output());
+		Assert.Equal(C_Enums.FishStatus.press1, _fish.me_fishStatus);
+		Assert.Equal(_fish.name + "_tab", _fish.m_spRen.sprite.name);
+		Assert.False(_fish.GetComponent<BoxCollider>().enabled);
+		Vector3 _position = _t.position;
+		_scene.f_Run("wait 0.2");
+		Assert.Equal(1 + 0.2f * 0.55f / MathF.Sqrt(3), Math.Abs(_t.localScale.x), 0.001f);
+		Assert.Equal(_position, _t.position);
+	}
+
+	[Fact]
+	public void ReleasedFish_DartsOffInABurstOfBubbles_BackToThePool()
+	{
+		Scene _scene = new Scene(true);
+		Transform _fish = f_TapFish(_scene).transform;
+		f_Output();
+		f_Run(_scene, "up 400 240", "wait 0.02");
+		Assert.StartsWith("played clickUp", f_Output());
+		Assert.InRange(FindObjectsOfType<C_Bulka>().Length, 3, 7);
+		Vector3 _position = _fish.position;
+		_scene.f_Run("wait 0.1");
+		Assert.Equal(0.34f, Vector2.Distance(_position, _fish.position), 0.001f);
+		Assert.Contains("played drop", f_Output());
+		_scene.f_Run("wait 1.5");
+		Assert.DoesNotContain(FindObjectsOfType<C_Fish>(), _f => _f.me_fishStatus == C_Enums.FishStatus.press3);
+	}
+
+	[Fact]
+	public void Bubbles_RiseAndFade_ThenAreDestroyed()
+	{
+		Scene _scene = new Scene(true);
+		f_TapFish(_scene);
+		f_Run(_scene, "up 400 240", "wait 0.04");
+		C_Bulka _bulka = FindObjectsOfType<C_Bulka>()[0];
+		float _y = _bulka.transform.position.y, _alpha = _bulka.m_spRen.color.a;
+		_scene.f_Run("wait 0.9");
+		Assert.Equal(_y + 0.9f * 0.55f, _bulka.transform.position.y, 0.001f);
+		Assert.Equal(_alpha - 0.9f * 0.21f, _bulka.m_spRen.color.a, 0.001f);
+		_scene.f_Run("wait 0.64");
+		Assert.True(_bulka == null);
 	}
 }
