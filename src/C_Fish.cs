@@ -44,10 +44,10 @@ public class C_Fish : MonoBehaviour
 		}
 		else if(me_fishStatus == C_Enums.FishStatus.press1)
 		{
-			// Grows toward m_scalePress at 0.55 per second, a fish that swims right staying mirrored.
-			// Converting to Vector2 ignores z.
+			// Grows toward m_scalePress at 0.55 per second, a fish that swims right staying mirrored, then
+			// holds in press2. Converting to Vector2 ignores z.
 			Vector3 _scalePress = new Vector3(Mathf.Sign(m_trans.localScale.x) * m_scalePress, m_scalePress, m_scalePress);
-			if(Vector2.Distance(m_trans.localScale, _scalePress) < m_scalePress)
+			if(Vector2.Distance(m_trans.localScale, _scalePress) > 0)
 			{
 				m_trans.localScale = Vector3.MoveTowards(m_trans.localScale, _scalePress, Time.deltaTime * .55f);
 			}

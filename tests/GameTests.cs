@@ -120,6 +120,8 @@ public class GameTests
 		_scene.f_Run("wait 0.2");
 		Assert.Equal(1 + 0.2f * 0.55f / MathF.Sqrt(3), Math.Abs(_t.localScale.x), 0.001f);
 		Assert.Equal(_position, _t.position);
+		_scene.f_Run("wait 1.1");
+		Assert.Equal(C_Enums.FishStatus.press2, _fish.me_fishStatus);
 	}
 
 	[Fact]
