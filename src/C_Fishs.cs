@@ -19,7 +19,7 @@ public class C_Fishs : MonoBehaviour
 	/// </summary>
 	private float m_timeStepReStart;
 
-	private int _rndIndex;
+	private int m_rndIndex;
 
 	public List<C_Fish> ml_fishs = new List<C_Fish>();
 
@@ -50,11 +50,11 @@ public class C_Fishs : MonoBehaviour
 				m_timeStepReStart = Random.Range(.55f, .89f);
 				float _x = (Random.Range(0, 2) == 0) ? -m_startPos : m_startPos;
 				float _y = Random.Range(-.89f, .8f);
-				_rndIndex = Random.Range(0, ml_fishs.Count);
+				m_rndIndex = Random.Range(0, ml_fishs.Count);
 				// Moves the fish from the idle pool to the active list. f_FishReturn moves it
 				// back.
-				ml_fishsActions.Add(ml_fishs[_rndIndex].f_Start(_x, _y));
-				ml_fishs.RemoveAt(_rndIndex);
+				ml_fishsActions.Add(ml_fishs[m_rndIndex].f_Start(_x, _y));
+				ml_fishs.RemoveAt(m_rndIndex);
 			}
 		}
 	}
