@@ -114,7 +114,7 @@ public class C_Fish : MonoBehaviour
 		else
 		{
 			m_forward = Vector3.left;
-			m_trans.localScale = new Vector3(1f, 1f, 1f);
+			m_trans.localScale = Vector3.one;
 		}
 		me_fishStatus = C_Enums.FishStatus.go;
 		// Keeps the pooled z, so draw depth stays the same between runs.
